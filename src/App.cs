@@ -18,9 +18,12 @@ namespace Myapp
 			FMedium = Device.GetNamedSize(NamedSize.Medium, typeof(Label));
 			FLarge = Device.GetNamedSize(NamedSize.Large, typeof(Label));
 			var tabs = new TabbedPage();
-			tabs.Children.Add(new NavigationPage(new Mymenu()) { Title = "Now Playing" });
-			tabs.Children.Add(new NavigationPage(new Mymenu2()) { Title = "Next Playing" });
+			tabs.Children.Add(Tab(new Mymenu()));
+			tabs.Children.Add(Tab(new Mymenu2()));
 			MainPage = tabs;
 		}
+
+		// A tab takes its title from the menu it holds.
+		static NavigationPage Tab(Page menu) => new NavigationPage(menu) { Title = menu.Title };
 	}
 }
