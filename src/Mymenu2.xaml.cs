@@ -277,8 +277,7 @@ namespace Myapp
 
 		int PMultiChange(int source )
 		{ 
-			var resize = (int)(source * App.PMulti);
-			return resize;
+			return (int)(source * App.PMulti);
 		}
 
 
